@@ -49,12 +49,12 @@ namespace UWebBrowser
                     tPath += "32";
                 }
 
-                string exePath = tPath + @"\" + strdllName + ".dll";
-                Console.WriteLine(exePath);
-                if (File.Exists(exePath))
+                string dllPath = tPath + @"\" + strdllName + ".dll";
+                Console.WriteLine(dllPath);
+                if (File.Exists(dllPath))
                 {
                     #region 通过反射
-                    Assembly Uweb = Assembly.LoadFrom(exePath);
+                    Assembly Uweb = Assembly.LoadFrom(dllPath);
                     Type WebBrowserType = Uweb.GetType(strdllName + ".WBrowser");
                     webView = Activator.CreateInstance(WebBrowserType);
            
