@@ -135,7 +135,7 @@ namespace UWebBrowser
             {
                 // ToString throws if the engine returns null; an empty string comes back only when
                 // initialization failed.
-                strResult = (_GetExecuteJavaScriptResult.Invoke(webView, new object[] { funName, parms, OutTimes })).ToString();
+                strResult = _GetExecuteJavaScriptResult.Invoke(webView, new object[] { funName, parms, OutTimes }).ToString();
             }
             return strResult;
         }
